@@ -72,8 +72,8 @@ public class CharacterController2D:MonoBehaviour
 				normalizedVector = hit.normal;
 			
 
-				//碰撞面与moveDirection的夹角 
-				colToMovementAngle = Vector2.Dot (normalizedVector, (length * moveDirection));
+				//碰撞面与剩余移动的夹角 
+				colToMovementAngle = Vector2.Dot (normalizedVector, (movDistance - constrainMovDistance));
 			
 
 				//改变物体的轨迹

@@ -7,10 +7,10 @@ using Xunit;
 
 // One class: the tests share the engine's static state, so they run one at a time.
 public class JobTests {
-	// Job 1: an obstacle 0.1 to the character's right.
+	// Job 1: two tiles of one wall 0.1 to the character's right.
 	[Theory]
-	[InlineData(2, 2, 9, 0.01, 0.19, 1)] // at an angle into it: slides
-	[InlineData(2, 0, 9, 0, 0, 1)]       // straight into it: stops
+	[InlineData(2, 2, 9, 0.01, 0.19, 2)] // at an angle into it: slides
+	[InlineData(2, 0, 9, 0, 0, 2)]       // straight into it: stops
 	[InlineData(2, 0, 3, 0.2, 0, 0)]     // off collideLayer: passed through
 	public void MoveSlidesStopsAndReportsHits(float vx, float vy, int obstacleLayer, float x, float y, int hits) {
 		CharacterController2D character = null;
@@ -21,7 +21,7 @@ public class JobTests {
 			character = player.AddComponent<CharacterController2D>();
 			character.collideLayer = 1 << 8 | 1 << 9;
 			character.OnControllerColliderHit += collider => reported++;
-			new GameObject(2.6f, 0, obstacleLayer).AddComponent<CircleCollider2D>().radius = 2;
+			for (int n = 0; n < 2; n++) new GameObject(2.6f, 0, obstacleLayer).AddComponent<CircleCollider2D>().radius = 2;
 		} };
 		SceneManager.LoadScene(0);
 		Time.deltaTime = 0.1f;
