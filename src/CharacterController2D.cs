@@ -37,27 +37,25 @@ public class CharacterController2D:MonoBehaviour
 
 		float colToMovementAngle;
 
-		Vector2 alignWallVector =Vector2.zero;
-
 		Vector2 movDistance;
 
 		Vector2 constrainMovDistance = Vector2.zero;
 
-		int newHitCountOne;
+		int hitCount;
 
 		float length = _moveDirection.magnitude;
 
-		//将_modidirection标准化
+		//将_moveDirection标准化
 		moveDirection = _moveDirection.normalized;
 	
 		movDistance = moveDirection * length;
 
 		//碰撞检测
-		newHitCountOne = Physics2D.CircleCastNonAlloc (characterCollider.transform.position + (Vector3)characterCollider.offset, characterCollider.radius + 0.05f, moveDirection, hits , Time.deltaTime * length, collideLayer);
+		hitCount = Physics2D.CircleCastNonAlloc (characterCollider.transform.position + (Vector3)characterCollider.offset, characterCollider.radius + 0.05f, moveDirection, hits , Time.deltaTime * length, collideLayer);
 
 
 		//遍历检测到的碰撞物
-		for (int i = 0; i < hits.Length && i < newHitCountOne; i++) {
+		for (int i = 0; i < hits.Length && i < hitCount; i++) {
 			hit = hits [i];
 
 			if (hit.collider != null && hit.collider != characterCollider) {
@@ -80,11 +78,7 @@ public class CharacterController2D:MonoBehaviour
 				if (colToMovementAngle < 0) {
 					// Example: velocity (2,2) against a wall with normal (-1,0) gives a dot of -2
 					// and a correction of (2,0), leaving (0,2) along the wall.
-					Vector2 oppoVector = normalizedVector * colToMovementAngle;
-
-					alignWallVector =oppoVector ;
-
-					constrainMovDistance += alignWallVector;
+					constrainMovDistance += normalizedVector * colToMovementAngle;
 																	
 
 				}
@@ -93,9 +87,9 @@ public class CharacterController2D:MonoBehaviour
 
 		movDistance = movDistance - constrainMovDistance;
 
-		newHitCountOne = Physics2D.CircleCastNonAlloc (characterCollider.transform.position + (Vector3)characterCollider.offset, characterCollider.radius + 0.03f, movDistance, hits, Time.deltaTime * length, collideLayer);
+		hitCount = Physics2D.CircleCastNonAlloc (characterCollider.transform.position + (Vector3)characterCollider.offset, characterCollider.radius + 0.03f, movDistance, hits, Time.deltaTime * length, collideLayer);
 
-				for (int i = 0; i < hits.Length && i < newHitCountOne; i++) {
+				for (int i = 0; i < hits.Length && i < hitCount; i++) {
 						hit = hits [i];
 
 				if (hit.collider != characterCollider) {
