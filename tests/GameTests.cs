@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // One class: the tests share the engine's static state, so they run one at a time.
-public class JobTests {
-	// Job 1: two tiles of one wall 0.1 to the character's right.
+public class GameTests {
+	// Two tiles of one wall 0.1 to the character's right.
 	[Theory]
 	[InlineData(2, 2, 9, 0.01, 0.19, 2)] // at an angle into it: slides
 	[InlineData(2, 0, 9, 0, 0, 2)]       // straight into it: stops
@@ -31,7 +31,6 @@ public class JobTests {
 		Assert.Equal(hits, reported);
 	}
 
-	// Jobs 2 and 3.
 	[Fact]
 	public void AxesMoveAndSortAndResetPutsBack() {
 		Example.Start();
@@ -40,7 +39,6 @@ public class JobTests {
 		Assert.StartsWith("position 0.00 0.00 order 0", Example.Frame("reset"));
 	}
 
-	// Jobs 4 and 5.
 	[Theory]
 	[InlineData(typeof(CnInputGetButtonDown), 1)]
 	[InlineData(typeof(CnInputGetButtonUp), 3)]
